@@ -1,0 +1,18 @@
+using CalroVex.MercuryInstrumentService;
+using CalroVex.PrismUtility;
+
+namespace CalroVex.InstrumentMercurySdt
+{
+    /// <summary>
+    /// Definition for the Module class.
+    /// </summary>
+    class Module : PrismUtility.Module
+    {
+        /// <summary>
+        /// Initialization override for registration.
+        /// </summary>
+        public override void Initialize()
+        {
+        }
+    }
+}
