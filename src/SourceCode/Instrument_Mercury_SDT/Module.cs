@@ -13,6 +13,7 @@ namespace CalroVex.InstrumentMercurySdt
         /// </summary>
         public override void Initialize()
         {
+            InstrumentService.RegisterInstrument("Mercury SDT", comms => new SDTInstrument(comms));
         }
     }
 }

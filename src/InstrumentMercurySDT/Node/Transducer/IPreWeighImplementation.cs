@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using CalroVex.InstrumentMercuryTypesSdt.Actions.Commands.Transducer;
 using CalroVex.InstrumentMercuryTypesSdt.Statuses;
-using CalroVex.InstrumentSupport.Client;
 
 namespace CalroVex.InstrumentMercurySdt.Nodes.Transducer
 {

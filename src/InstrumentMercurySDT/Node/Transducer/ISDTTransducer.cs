@@ -1,16 +1,7 @@
 using System;
 using System.Collections.Generic;
-using CalroVex.InstrumentMercurySdt.Nodes.Flow;
 using CalroVex.InstrumentMercurySdt.Properties;
-using CalroVex.InstrumentMercurySdt.Services;
-using CalroVex.InstrumentMercury.Utilities.Factory;
 using CalroVex.InstrumentMercuryTypes;
-using CalroVex.InstrumentMercuryTypes.Commands.Transducer;
-using CalroVex.InstrumentMercuryTypes.Properties;
-using CalroVex.InstrumentMercuryTypes.Services;
-using CalroVex.InstrumentMercuryTypes.States.Transducer;
-using CalroVex.InstrumentMercuryTypes.UnManaged;
-using CalroVex.InstrumentMercuryTypes.Utilities;
 using CalroVex.InstrumentMercuryTypesSdt.Actions.Commands;
 using CalroVex.InstrumentMercuryTypesSdt.Actions.Commands.Transducer;
 using CalroVex.InstrumentMercuryTypesSdt.Statuses;
@@ -18,8 +9,6 @@ using CalroVex.InstrumentSupport;
 using CalroVex.InstrumentSupport.TrayAndPans;
 using CalroVex.InstrumentSupportComms;
 using CalroVex.MercuryInstrumentService;
-using CalroVex.MercuryUnitSupport;
-using CalroVex.MercuryUnitSupport.SensorSupport;
 
 namespace CalroVex.InstrumentMercurySdt.Nodes.Transducer
 {
