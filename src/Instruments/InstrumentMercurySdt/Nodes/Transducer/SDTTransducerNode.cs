@@ -72,6 +72,7 @@ namespace CalroVex.InstrumentMercurySdt.Nodes.Transducer
 			Instrument.AddCommandDefinition(new SDTTransducerSetPanTypeForTareCommand(), null);
 			Instrument.AddCommandDefinition(new SDTTransducerSelectTrayLocationForTareCommand(), null );
 
+			Instrument.AddCommandDefinition(new MercuryGenericAction(0x0301100A), null);
 			Instrument.AddCommandDefinition(new MercuryGenericAction(0x0301100C), null);
 
 			Instrument.AddStatusDefinition(this, new SDTTransducerPreWeighDataStatus());
