@@ -59,7 +59,9 @@ Console.WriteLine($"Furnace hours:     {transducer.FurnaceLifeInfo?.FurnaceHours
 Console.WriteLine($"Auto-sampler:      {(instrument.AutoSampler.IsAvailable ? "fitted" : "not fitted")}, user calibration: " +
                   $"{string.Join(", ", ((SDTASNode)instrument.AutoSampler).UserCalibrationPoints?.Points ?? new System.Collections.Generic.List<int>())}");
 Console.WriteLine($"Blending GDM:      {(instrument.BlendingGdm.IsOnline ? "fitted" : "not fitted")}");
-Console.WriteLine($"Settings:          auto-sampler enabled {settings.AutoSamplerEnabled}, data {settings.Data}");
+var settingsFile = System.IO.Path.Combine(instrument.SettingsFolder, instrument.InstrumentTypeName + ".settings");
+Console.WriteLine($"Settings:          auto-sampler enabled {settings.AutoSamplerEnabled}, data {settings.Data} " +
+                  $"({(System.IO.File.Exists(settingsFile) ? "loaded from " + settingsFile : "defaults")})");
 
 instrument.Disconnect();
 Console.WriteLine("Disconnected.");

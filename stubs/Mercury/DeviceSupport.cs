@@ -58,7 +58,6 @@ namespace CalroVex.MercuryDeviceSupport
 
     public class InstrumentCommand
     {
-        public IInstrumentItem Command { get; set; }
         public IInstrumentItem Response { get; set; }
         public InstrumentCommandResult Result { get; set; }
         public int ErrorCode { get; set; }

@@ -214,7 +214,7 @@ namespace CalroVex.InstrumentMercury
         public InstrumentCommand SendCommand(IInstrumentItem command)
         {
             var definition = CommandDefinitions.FirstOrDefault(d => d.Request.Id == command.Id);
-            var result = new InstrumentCommand { Command = command, CommandKey = definition?.Key ?? command.GetType().Name };
+            var result = new InstrumentCommand { CommandKey = definition?.Key ?? command.GetType().Name };
             if (definition == null)
                 result.Result = InstrumentCommandResult.UnknownCommand;
             else if (!IsConnected)

@@ -23,6 +23,17 @@ namespace InstrumentMercurySdt.Tests
             Assert.Equal(expected.SignalSection, actual.SignalSection);
         }
 
+        /// <summary>
+        /// Reads the procedure back without and with a callback.
+        /// </summary>
+        private static void AssertReadBack(IMercuryProcedure expected, Func<Action<bool, IMercuryProcedure>, IMercuryProcedure> read)
+        {
+            AssertSameProcedure(expected, read(null));
+            var reported = SdtHost.Await<(bool Ok, IMercuryProcedure Procedure)>(done => read((ok, p) => done((ok, p))));
+            Assert.True(reported.Ok);
+            AssertSameProcedure(expected, reported.Procedure);
+        }
+
         [Fact]
         public void TheStartedProcedureComesBackAsTheInitialProcedure()
         {
@@ -32,10 +43,7 @@ namespace InstrumentMercurySdt.Tests
 
             Assert.Equal(InstrumentCommandResult.Success, instrument.SendCommand(procedure).Result);
 
-            AssertSameProcedure(procedure, cortex.GetInitialProcedure());
-            var reported = SdtHost.Await<(bool Ok, IMercuryProcedure Procedure)>(done => cortex.GetInitialProcedure((ok, p) => done((ok, p))));
-            Assert.True(reported.Ok);
-            AssertSameProcedure(procedure, reported.Procedure);
+            AssertReadBack(procedure, cortex.GetInitialProcedure);
         }
 
         [Fact]
@@ -52,10 +60,7 @@ namespace InstrumentMercurySdt.Tests
             Assert.True(sent.Ok);
             Assert.Equal("SDTCmdModifyProcedureCommand", sent.Command.CommandKey);
             SdtHost.WaitUntil(() => procedure.Id == startId);
-            AssertSameProcedure(procedure, cortex.GetModifiedProcedure());
-            var reported = SdtHost.Await<(bool Ok, IMercuryProcedure Procedure)>(done => cortex.GetModifiedProcedure((ok, p) => done((ok, p))));
-            Assert.True(reported.Ok);
-            AssertSameProcedure(procedure, reported.Procedure);
+            AssertReadBack(procedure, cortex.GetModifiedProcedure);
         }
 
         [Fact]
