@@ -247,8 +247,10 @@ namespace CalroVex.SdtDevice
                 case MercuryCmdASMovePanAction c:
                     return AutoSamplerFitted && MovePan(c.FromLocation, c.ToLocation);
                 case MercuryCmdASMoveLidAction c:
-                    LidClosed = AutoSamplerFitted ? c.MoveLid == MercuryMoveLidState.CLOSE : LidClosed;
-                    return AutoSamplerFitted;
+                    if (!AutoSamplerFitted)
+                        return false;
+                    LidClosed = c.MoveLid == MercuryMoveLidState.CLOSE;
+                    return true;
                 case MercuryCmdASSingleAxisResetHomeAction c:
                     if (!AutoSamplerFitted || c.MotorResetHome == JammedMotor)
                         return false;
