@@ -43,15 +43,14 @@ instrument.PropertyChanged += (sender, e) =>
 instrument.Connect();
 settingsReady.Wait(TimeSpan.FromSeconds(10));
 
-var cortex = (ISDTCortex)instrument.Cortex;
-var sdtCortex = (SDTCortexNode)instrument.Cortex;
+var cortex = (SDTCortexNode)instrument.Cortex;
 var transducer = ((ISDTInstrument)instrument).SdtTransducer;
 var settings = (SDTInstrumentSettings)instrument.Settings;
 Console.WriteLine($"Instrument:        {instrument.InstrumentTypeName} ({instrument.GetInstrumentTypeUserString})");
 Console.WriteLine($"Sampling mode:     {cortex.SamplingMode}");
 Console.WriteLine($"Thermocouple:      {cortex.ThermocoupleType} ({LocalizedEnumsValues.ThermalCoupleType(cortex.ThermocoupleType)})");
 Console.WriteLine($"Exotherm:          {cortex.ExothermDirection}");
-Console.WriteLine($"Soft limits:       {sdtCortex.LowSoftLimit} to {sdtCortex.HighSoftLimit} °C");
+Console.WriteLine($"Soft limits:       {cortex.LowSoftLimit} to {cortex.HighSoftLimit} °C");
 Console.WriteLine($"Limits:            {instrument.Limits.MinTemperature} to {instrument.Limits.MaxTemperature} °C (service {instrument.Limits.MaxServiceTemperature} °C)");
 Console.WriteLine($"Tare items:        {transducer.TareItems.Count}, selected for tare: {transducer.TareItems.Count(x => x.SelectForTare)}");
 Console.WriteLine($"Pre-weigh state:   {transducer.PreWeigh.PreWeighState}");
