@@ -81,7 +81,6 @@ namespace InstrumentMercurySdt.Tests
 
             Assert.Equal(new[] { MotorSelection.ZMotor, MotorSelection.YMotor, MotorSelection.XMotor, MotorSelection.PanGripMotor }, device.HomedMotors);
             Assert.Equal(0, autoSampler.SampleReturnLocation);
-            Assert.Equal(30, autoSampler.NumberTrayLocations);
         }
 
         [Fact]

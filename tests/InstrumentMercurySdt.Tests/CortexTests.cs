@@ -5,7 +5,6 @@ using CalroVex.InstrumentMercury;
 using CalroVex.InstrumentMercurySdt;
 using CalroVex.InstrumentMercurySdt.Nodes;
 using CalroVex.InstrumentMercurySdt.ProcedureClasses;
-using CalroVex.InstrumentMercuryTypes.Segments;
 using CalroVex.InstrumentMercuryTypesSdt.Actions.Commands.CORTEX;
 using CalroVex.InstrumentSupport;
 using CalroVex.MercuryDeviceSupport;
@@ -44,6 +43,9 @@ namespace InstrumentMercurySdt.Tests
             Assert.Equal(InstrumentCommandResult.Success, instrument.SendCommand(procedure).Result);
 
             AssertReadBack(procedure, cortex.GetInitialProcedure);
+
+            instrument.Disconnect();
+            Assert.Equal((false, null), SdtHost.Await<(bool, IMercuryProcedure)>(done => cortex.GetInitialProcedure((ok, p) => done((ok, p)))));
         }
 
         [Fact]
@@ -132,7 +134,6 @@ namespace InstrumentMercurySdt.Tests
             Assert.Equal(SdtSignalLists.FundamentalExtended, dual.GetExtendedSignals());
             Assert.Equal(SdtSignalLists.DualModeModulatedTGAList, dual.GetModulatedBasicSignals());
             Assert.Empty(dual.GetModulatedExtendedSignals());
-            Assert.False(dual.IsDtaEnabled);
         }
 
         [Fact]

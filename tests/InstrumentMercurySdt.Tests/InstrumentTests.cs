@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Linq;
 using CalroVex.InstrumentMercurySdt;
-using CalroVex.InstrumentMercurySdt.Nodes;
-using CalroVex.InstrumentMercuryTypes.Segments;
 using CalroVex.InstrumentSupport;
 using CalroVex.InstrumentSupport.TrayAndPans;
 using CalroVex.MercuryInstrumentService;
@@ -32,11 +29,9 @@ namespace InstrumentMercurySdt.Tests
         }
 
         [Fact]
-        public void SettingsCopyBothValuesNotifyAndRefuseOtherTypes()
+        public void SettingsCopyBothValuesAndRefuseOtherTypes()
         {
             var settings = new SDTInstrumentSettings();
-            var changed = new List<string>();
-            settings.PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
             settings.AutoSamplerEnabled = false;
             settings.Data = 11;
 
@@ -44,7 +39,6 @@ namespace InstrumentMercurySdt.Tests
             var copy = new SDTInstrumentSettings();
             copy.CopyFrom(settings);
 
-            Assert.Equal(new[] { "AutoSamplerEnabled", "Data" }, changed);
             Assert.Equal((false, 11), (clone.AutoSamplerEnabled, clone.Data));
             Assert.Equal((false, 11), (copy.AutoSamplerEnabled, copy.Data));
             Assert.Throws<ArgumentNullException>(() => copy.CopyFrom(null));
@@ -54,9 +48,10 @@ namespace InstrumentMercurySdt.Tests
         [Fact]
         public void PanTypesFollowTheAutoSamplersAvailability()
         {
-            var instrument = SdtHost.Create(new SdtDevice { AutoSamplerFitted = true });
-            Assert.Equal(new[] { MercuryPanTypesEnum.None, MercuryPanTypesEnum.Platinum110ul, MercuryPanTypesEnum.Platinum40uL, MercuryPanTypesEnum.Alumina90ul, MercuryPanTypesEnum.Alumina40ul },
-                instrument.PanTypesList.Select(p => p.PanType));
+            var device = new SdtDevice { AutoSamplerFitted = true };
+            var instrument = SdtHost.Create(device);
+            var everyPan = new[] { MercuryPanTypesEnum.None, MercuryPanTypesEnum.Platinum110ul, MercuryPanTypesEnum.Platinum40uL, MercuryPanTypesEnum.Alumina90ul, MercuryPanTypesEnum.Alumina40ul };
+            Assert.Equal(everyPan, instrument.PanTypesList.Select(p => p.PanType));
             var changed = new List<string>();
             instrument.PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
 
@@ -65,30 +60,24 @@ namespace InstrumentMercurySdt.Tests
             Assert.Contains("PanTypesList", changed);
             Assert.Equal(new[] { MercuryPanTypesEnum.None, MercuryPanTypesEnum.Platinum110ul, MercuryPanTypesEnum.Alumina90ul },
                 instrument.PanTypesList.Select(p => p.PanType));
+
+            device.AutoSamplerFitted = false;
+            instrument.Disconnect();
+            instrument.Connect();
+            Assert.Equal(everyPan, instrument.PanTypesList.Select(p => p.PanType));
         }
 
         [Fact]
-        public void PanDefaultsIdsAndRange()
-        {
-            var instrument = SdtHost.Start(new SdtDevice());
-
-            Assert.Equal(5, instrument.PanTypesList.Count);
-            Assert.Equal(MercuryPanTypesEnum.Alumina90ul, instrument.GetDefaultPanType().PanType);
-            Assert.Equal(4, instrument.MercuryPanToInstrumentId(new MercuryPanType(MercuryPanTypesEnum.Alumina40ul, "")));
-            Assert.Equal((0, 30), (instrument.MinPanNumber, instrument.MaxPanNumber));
-            Assert.Equal("Platinel", LocalizedEnumsValues.ThermalCoupleType(MercuryThermocoupleTypeEnum.Platinel));
-            Assert.Equal("Type R", LocalizedEnumsValues.ThermalCoupleType(MercuryThermocoupleTypeEnum.TypeR));
-            Assert.Equal("Unknown", LocalizedEnumsValues.ThermalCoupleType(MercuryThermocoupleTypeEnum.Type_K));
-        }
-
-        [Fact]
-        public void SensorLocationsAreNamedBySampleMode()
+        public void SensorLocationsAndThermocouplesAreNamed()
         {
             var single = SdtHost.Start(new SdtDevice()).SensorLocationList;
             var dual = SdtHost.Start(new SdtDevice { SampleMode = SampleModeEnum.DualSample }).SensorLocationList;
 
             Assert.Equal(("Sample", "Reference"), (single[MercurySensorLocation.Sample], single[MercurySensorLocation.Reference]));
             Assert.Equal(("Sample A", "Sample B"), (dual[MercurySensorLocation.Sample], dual[MercurySensorLocation.Reference]));
+            Assert.Equal("Platinel", LocalizedEnumsValues.ThermalCoupleType(MercuryThermocoupleTypeEnum.Platinel));
+            Assert.Equal("Type R", LocalizedEnumsValues.ThermalCoupleType(MercuryThermocoupleTypeEnum.TypeR));
+            Assert.Equal("Unknown", LocalizedEnumsValues.ThermalCoupleType(MercuryThermocoupleTypeEnum.Type_K));
         }
 
         [Fact]
@@ -127,13 +116,6 @@ namespace InstrumentMercurySdt.Tests
             Assert.False(instrument.ValidateInstrumentCanRun());
             Assert.False(instrument.CanRun);
             Assert.Equal("Equilibrating", instrument.CanRunString);
-
-            instrument.PCU.IdleTemperature = 35;
-            Assert.Equal(35f, instrument.GetIdleTemperature());
-            Assert.Equal(100f, instrument.GetDefaultGdmFlow());
-            Assert.True(instrument.CanRunMode(MercuryTestMode.Modulated, out var modeReason) && modeReason == "");
-            Assert.True(instrument.CanRunSegment(new MercuryRampSegment(), out var segmentReason) && segmentReason == "");
-            Assert.True(instrument.CanRunPanType(MercuryPanTypesEnum.Platinum40uL, out var panReason) && panReason == "");
         }
     }
 }

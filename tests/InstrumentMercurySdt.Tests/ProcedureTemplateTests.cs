@@ -14,18 +14,6 @@ namespace InstrumentMercurySdt.Tests
     public class ProcedureTemplateTests
     {
         [Fact]
-        public void OfflineRampTemplateHoldsEquilibrateRampAndTheFundamentalSignals()
-        {
-            var procedure = new SDTInstrument().GetProcedureOfType(MercuryProcedureType.RampStandardProcedure, 1000, 25);
-
-            Assert.Equal(MercuryProcedureType.SDTRamp, procedure.TemplateType);
-            Assert.Collection(procedure,
-                s => Assert.Equal(25f, ((MercuryEquilibrateSegment)s).EquilibrateTemperature),
-                s => Assert.Equal(1000f, ((MercuryRampSegment)s).FinalTemperature));
-            Assert.Equal(SdtSignalLists.FundamentalList.Concat(SdtSignalLists.FundamentalSingleSampleList).Distinct(), procedure.SignalSection);
-        }
-
-        [Fact]
         public void EveryNamedTypeGivesItsTemplateWithDistinctSignals()
         {
             var expected = new Dictionary<MercuryProcedureType, (MercuryProcedureType Template, int Segments)>
@@ -65,6 +53,9 @@ namespace InstrumentMercurySdt.Tests
                 Assert.Equal(procedure.SignalSection.Distinct(), procedure.SignalSection);
                 Assert.Empty(SdtSignalLists.FundamentalSingleSampleList.Except(procedure.SignalSection));
             }
+            Assert.Collection(instrument.GetProcedureOfType(MercuryProcedureType.RampStandardProcedure, 600, 30),
+                s => Assert.Equal(30f, ((MercuryEquilibrateSegment)s).EquilibrateTemperature),
+                s => Assert.Equal(600f, ((MercuryRampSegment)s).FinalTemperature));
         }
 
         [Fact]

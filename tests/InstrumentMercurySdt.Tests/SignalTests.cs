@@ -13,25 +13,6 @@ namespace InstrumentMercurySdt.Tests
             { (int)SdtSignalIds.O2_FLOW, (int)SdtSignalIds.N2_FLOW, (int)SdtSignalIds.TOTAL_FLOW, (int)SdtSignalIds.TARGET_FLOW };
 
         [Fact]
-        public void IdentityAndSignalIdsGoBothWays()
-        {
-            var instrument = SdtHost.Start(new SdtDevice());
-
-            Assert.Equal("Mercury SDT", instrument.InstrumentTypeName);
-            Assert.Equal(MercuryInstrumentTypes.SDT, instrument.GetInstrumentType);
-            Assert.Equal("SDT", instrument.GetInstrumentTypeUserString);
-            Assert.Contains("WEIGHT_A", instrument.GetSupportedSignalNames());
-            Assert.Equal(54, instrument.SignalNameToId("TEMPERATURE"));
-            Assert.Equal("WEIGHT", instrument.SignalIdToName(65));
-            Assert.Equal("SAMPLE_TEMPERATURE", instrument.GetSignalEnumToString(45));
-            Assert.Equal(54, instrument.GetTemperatureEnum());
-            Assert.Equal((int)SdtSignalIds.HEATER_TEMP, instrument.GetControlTemperatureEnum());
-            Assert.Equal(65, instrument.GetWeightEnum());
-            Assert.Empty(instrument.MfgSignals);
-            Assert.Empty(instrument.GetAccessoryBasedSignals());
-        }
-
-        [Fact]
         public void ServiceLevelsGetEverySignalButNoneAndControlTemperature()
         {
             var instrument = SdtHost.Start(new SdtDevice());

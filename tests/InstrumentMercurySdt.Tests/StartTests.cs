@@ -1,6 +1,7 @@
 using System.Linq;
 using CalroVex.InstrumentMercurySdt;
 using CalroVex.InstrumentMercurySdt.Nodes;
+using CalroVex.InstrumentMercuryTypes.Actions.Commands.AutoSampler;
 using CalroVex.InstrumentMercuryTypesSdt.Statuses;
 using CalroVex.InstrumentSupport;
 using CalroVex.MercuryInstrumentService;
@@ -26,6 +27,11 @@ namespace InstrumentMercurySdt.Tests
                 AutoSamplerFitted = true
             };
             device.Place(3).SelectedForTare = true;
+            device.Place(2).PanMassMg = 51.5;
+            var earlier = SdtHost.Start(device);
+            earlier.SdtTransducer.PreWeigh.PreWeighOnePan(2);
+            ((SDTASNode)earlier.AutoSampler).ApplyCalPointsToUserCalibration(new AutoSamplerPositionData { Points = { 7, 8, 9 } });
+            earlier.Disconnect();
 
             var instrument = SdtHost.Start(device);
 
@@ -38,10 +44,9 @@ namespace InstrumentMercurySdt.Tests
             Assert.Equal(1200f, cortex.HighSoftLimit);
             Assert.Equal(new uint[] { 3 }, instrument.SdtTransducer.TareItems.Where(x => x.SelectForTare).Select(x => x.TrayLocation));
             Assert.Equal(30, instrument.SdtTransducer.TareItems.Count);
-            Assert.Equal(PreWeightState.Idle, instrument.SdtTransducer.PreWeigh.PreWeighState);
+            Assert.Equal((PreWeightState.Complete, 51.5), (instrument.SdtTransducer.PreWeigh.PreWeighState, instrument.SdtTransducer.PreWeigh.PreWeighPans[1].MeasuredWeightMg));
             Assert.Equal(42f, instrument.SdtTransducer.FurnaceLifeInfo.FurnaceHours);
-            Assert.Equal(device.StoredCalibration(CalroVex.InstrumentMercuryTypes.Actions.Commands.AutoSampler.CalibrationSet.UserCal),
-                ((SDTASNode)instrument.AutoSampler).UserCalibrationPoints.Points);
+            Assert.Equal(new[] { 7, 8, 9 }, ((SDTASNode)instrument.AutoSampler).UserCalibrationPoints.Points);
             Assert.Equal(100f, instrument.Limits.MinTemperature);
             Assert.Equal(1200f, instrument.Limits.MaxTemperature);
         }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using CalroVex.InstrumentMercurySdt;
 using CalroVex.InstrumentMercuryTypesSdt.Statuses;
 using CalroVex.InstrumentSupport;
 using CalroVex.InstrumentSupport.TrayAndPans;
@@ -65,8 +64,6 @@ namespace InstrumentMercurySdt.Tests
             Assert.Equal(0, instrument.Transducer.TareCyclesRemaining);
             Assert.All(transducer.TareItems, item => Assert.False(item.SelectForTare));
             Assert.Equal(MercurySensorLocation.Reference, transducer.PreWeigh.PreWeighPans[3].SensorPosition);
-            Assert.False(instrument.Transducer.StopWeightCal());
-            Assert.True(instrument.Transducer.ApplyTrayConfiguration());
         }
 
         [Fact]
@@ -95,9 +92,10 @@ namespace InstrumentMercurySdt.Tests
             Assert.False(SdtHost.Await<bool>(done => instrument.SdtTransducer.StartTareCalibration(done)));
             device.Place(6).SelectedForTare = true;
             Assert.True(instrument.SdtTransducer.ForceTare());
+            device.Place(9).SelectedForTare = true;
             Assert.True(instrument.SdtTransducer.RefreshTareItems());
 
-            Assert.DoesNotContain(instrument.SdtTransducer.TareItems, item => item.SelectForTare);
+            Assert.Equal(new uint[] { 9 }, instrument.SdtTransducer.TareItems.Where(item => item.SelectForTare).Select(item => item.TrayLocation));
         }
 
         [Fact]

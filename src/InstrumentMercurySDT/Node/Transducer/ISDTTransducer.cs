@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using CalroVex.InstrumentMercurySdt.Properties;
+using CalroVex.InstrumentMercuryTypes;
+using CalroVex.InstrumentMercuryTypesSdt.Actions.Commands;
 using CalroVex.InstrumentMercuryTypesSdt.Actions.Commands.Transducer;
 using CalroVex.InstrumentMercuryTypesSdt.Statuses;
 using CalroVex.InstrumentSupport;
