@@ -307,6 +307,7 @@ namespace CalroVex.InstrumentMercurySdt
                             if (small44)
                             {
                                 //We need to remove it
+                                _panTypeList = new List<MercuryPanType>(_panTypeList);
                                 _panTypeList.Remove(_panTypeList.FirstOrDefault(x => x.PanType == MercuryPanTypesEnum.Platinum40uL));
                                 _panTypeList.Remove(_panTypeList.FirstOrDefault(x => x.PanType == MercuryPanTypesEnum.Alumina40ul));
                                 OnPropertyChanged("PanTypesList");
@@ -320,6 +321,7 @@ namespace CalroVex.InstrumentMercurySdt
                                 var small44 = _panTypeList.All(x => x.PanType != MercuryPanTypesEnum.Platinum40uL);
                                 if (small44)
                                 {
+                                    _panTypeList = new List<MercuryPanType>(_panTypeList);
                                     _panTypeList.Insert(
                                         2,
                                         new MercuryPanType(MercuryPanTypesEnum.Platinum40uL,

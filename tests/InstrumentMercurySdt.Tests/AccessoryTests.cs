@@ -55,7 +55,7 @@ namespace InstrumentMercurySdt.Tests
         }
 
         [Fact]
-        public void AMoveFromAnEmptyPositionFailsAndAnUnloadWithNoReturnDoesNothing()
+        public void AFailedMoveFailsTheLoadOrUnloadAndAnUnloadWithNoReturnDoesNothing()
         {
             var device = new SdtDevice { AutoSamplerFitted = true };
             var instrument = SdtHost.Start(device);
@@ -64,9 +64,20 @@ namespace InstrumentMercurySdt.Tests
             Assert.True(Run(done => autoSampler.UnloadSample(done)));
             Assert.False(device.LidClosed);
 
-            Run(done => autoSampler.LoadSample(8, done));
-            Assert.Equal(0d, device.Place(500).PanMassMg);
+            Assert.False(Run(done => autoSampler.LoadSample(8, done)));
+            Assert.False(Run(done => autoSampler.LoadReference(9, done)));
+            Assert.Equal((0d, 0d), (device.Place(500).PanMassMg, device.Place(501).PanMassMg));
             Assert.Contains("Failed to send AutoSampler Move command during load sample: Failed", instrument.Log.Entries);
+
+            device.Place(5).PanMassMg = 20;
+            device.Place(6).PanMassMg = 25;
+            Run(done => autoSampler.LoadSample(5, done));
+            Run(done => autoSampler.LoadReference(6, done));
+            device.Place(5).PanMassMg = 30;
+            device.Place(6).PanMassMg = 35;
+            Assert.False(Run(done => autoSampler.UnloadSample(done)));
+            Assert.False(Run(done => autoSampler.UnloadReference(done)));
+            Assert.Equal((20d, 25d), (device.Place(500).PanMassMg, device.Place(501).PanMassMg));
         }
 
         [Fact]

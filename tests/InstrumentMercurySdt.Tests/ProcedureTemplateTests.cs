@@ -56,6 +56,8 @@ namespace InstrumentMercurySdt.Tests
             Assert.Collection(instrument.GetProcedureOfType(MercuryProcedureType.RampStandardProcedure, 600, 30),
                 s => Assert.Equal(30f, ((MercuryEquilibrateSegment)s).EquilibrateTemperature),
                 s => Assert.Equal(600f, ((MercuryRampSegment)s).FinalTemperature));
+            Assert.Equal(new[] { (1f, false), (0.05f, true) }, instrument.GetProcedureOfType(MercuryProcedureType.StepwiseDesorptionProcedure, 600, 30)
+                .OfType<MercuryAbortSegment>().Select(s => (s.Threshold, s.AbortWhenLessThan)));
         }
 
         [Fact]

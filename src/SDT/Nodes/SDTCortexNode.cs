@@ -431,29 +431,29 @@ namespace CalroVex.InstrumentMercurySdt.Nodes
 
                     if (response.Low == 1.01E+37F)
                     {
-                        this.LowSoftLimit = 25;
+                        this._lowSoftLimit = 25;
                     }
                     else
                     {
-                        this.LowSoftLimit = response.Low;
+                        this._lowSoftLimit = response.Low;
                     }
 
                     if (response.High == 1.01E+37F)
                     {
-                        this.HighSoftLimit = 1500;
+                        this._highSoftLimit = 1500;
                     }
                     else
                     {
-                        this.HighSoftLimit = response.High;
+                        this._highSoftLimit = response.High;
                     }
                 }
                 else
                 {
                     this._lowSoftLimit = 25;
                     this._highSoftLimit = 1500;
-                    RaisePropertyChanged(nameof(LowSoftLimit));
-                    RaisePropertyChanged(nameof(HighSoftLimit));
                 }
+                RaisePropertyChanged(nameof(LowSoftLimit));
+                RaisePropertyChanged(nameof(HighSoftLimit));
 
                 this.EndInit();
             });

@@ -24,7 +24,7 @@ namespace CalroVex.InstrumentMercurySdt.ProcedureClasses.Standard
             Add(new MercuryAbortSegment
             {
                 SignalToMonitor = 1,
-                AbortWhenLessThan = true,
+                AbortWhenLessThan = false,
                 Threshold = enterIsoWeightChange
             });
 
@@ -39,7 +39,7 @@ namespace CalroVex.InstrumentMercurySdt.ProcedureClasses.Standard
             Add(new MercuryAbortSegment
             {
                 SignalToMonitor = 1,
-                AbortWhenLessThan = false,
+                AbortWhenLessThan = true,
                 Threshold = exitIsoWeightChange
             });
 

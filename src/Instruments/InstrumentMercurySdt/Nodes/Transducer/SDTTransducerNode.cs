@@ -220,7 +220,7 @@ namespace CalroVex.InstrumentMercurySdt.Nodes.Transducer
 
 		public override bool RefreshTareItems()
 		{
-			if (!Instrument.IsConnected && Instrument.AutoSampler.IsAvailable)
+			if (!Instrument.IsConnected)
 			{
 				return false;
 			}

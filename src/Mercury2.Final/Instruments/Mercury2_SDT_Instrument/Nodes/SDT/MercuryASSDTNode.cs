@@ -196,6 +196,7 @@ namespace CalroVex.InstrumentMercurySdt.Nodes
                 {
                     this.Instrument.Log.Debug("Failed to send AutoSampler Move command during load reference: " + results.Result.ToString());
                 }
+                var moved = results.Result == InstrumentCommandResult.Success;
                 var action = new MercuryCmdASMoveLidAction
                 {
 
@@ -207,7 +208,7 @@ namespace CalroVex.InstrumentMercurySdt.Nodes
                 {
                     this.Instrument.Log.Debug("Failed to send park command: " + results.Result.ToString());
                 }
-                return (results.Result == InstrumentCommandResult.Success);
+                return moved && (results.Result == InstrumentCommandResult.Success);
             }, onCompletion);
         }
 
@@ -228,6 +229,7 @@ namespace CalroVex.InstrumentMercurySdt.Nodes
               {
                   this.Instrument.Log.Debug("Failed to send AutoSampler Move command during load sample: " + results.Result.ToString());
               }
+              var moved = results.Result == InstrumentCommandResult.Success;
               var action = new MercuryCmdASMoveLidAction
               {
                   
@@ -239,7 +241,7 @@ namespace CalroVex.InstrumentMercurySdt.Nodes
               {
                   this.Instrument.Log.Debug("Failed to send park command: " + results.Result.ToString());
               }
-              return (results.Result == InstrumentCommandResult.Success);
+              return moved && (results.Result == InstrumentCommandResult.Success);
           }, onCompletion);
         }
 
@@ -264,6 +266,11 @@ namespace CalroVex.InstrumentMercurySdt.Nodes
                 {
                     this.Instrument.Log.Debug("Failed to send AutoSampler Move command during unload sample: " + results.Result.ToString());
                 }
+                var moved = results.Result == InstrumentCommandResult.Success;
+                if (!closeLid)
+                {
+                    return moved;
+                }
                 var action = new MercuryCmdASMoveLidAction
                 {
                     MoveLid = MercuryMoveLidState.CLOSE
@@ -274,7 +281,7 @@ namespace CalroVex.InstrumentMercurySdt.Nodes
                 {
                     this.Instrument.Log.Debug("Failed to send park command: " + results.Result.ToString());
                 }
-                return (results.Result == InstrumentCommandResult.Success);
+                return moved && (results.Result == InstrumentCommandResult.Success);
             }, onCompletion);
         }
 
@@ -298,6 +305,11 @@ namespace CalroVex.InstrumentMercurySdt.Nodes
                 {
                     this.Instrument.Log.Debug("Failed to send AutoSampler Move command during unload reference: " + results.Result.ToString());
                 }
+                var moved = results.Result == InstrumentCommandResult.Success;
+                if (!closeLid)
+                {
+                    return moved;
+                }
                 var action = new MercuryCmdASMoveLidAction
                 {
                     MoveLid = MercuryMoveLidState.CLOSE
@@ -308,7 +320,7 @@ namespace CalroVex.InstrumentMercurySdt.Nodes
                 {
                     this.Instrument.Log.Debug("Failed to send park command: " + results.Result.ToString());
                 }
-                return (results.Result == InstrumentCommandResult.Success);
+                return moved && (results.Result == InstrumentCommandResult.Success);
             }, onCompletion);
         }
         public override int NumberTrayLocations
