@@ -222,11 +222,11 @@ namespace CalroVex.SdtDevice
                 case SDTCmdCalibrationCommand c:
                     _calibrations[c.Id & 0xFFFF] = c.Constants.ToList();
                     return true;
-                case IMercuryProcedure p when p.Id == (uint)AddressIdSquid.CbSetProcedureActionId:
+                case IMercuryProcedure p when p.Id == (uint)SdtAddressId.CbSetProcedureActionId:
                     _startedProcedure = new SDTCmdGetProcedureAction();
                     _modifiedProcedure = null;
                     return CopyProcedure(p, _startedProcedure);
-                case IMercuryProcedure p when p.Id == (uint)AddressIdSquid.CbSetModifiedProcedureActionId:
+                case IMercuryProcedure p when p.Id == (uint)SdtAddressId.CbSetModifiedProcedureActionId:
                     _modifiedProcedure = new SDTCmdGetProcedureAction();
                     return CopyProcedure(p, _modifiedProcedure);
                 case SDTTransducerSetTrayLocationTareTypeCommand c:

@@ -63,7 +63,7 @@ namespace CalroVex.InstrumentMercurySdt.Nodes
             Instrument.AddCommandDefinition(new SDTCmdGetDualWeightCalibrationCommand(), new SDTCmdGetDualWeightCalibrationResponse());
 
             Instrument.CommandDefinitions.Add(new CommandDefinition(InstrumentCommandType.Set, nameof(SDTCmdModifyProcedureCommand), new SDTCmdModifyProcedureCommand(), null, UInt32.MaxValue) { ResponseTimeout = 10000 });
-            Instrument.CommandDefinitions.Add(new CommandDefinition(InstrumentCommandType.Get, nameof(SDTCmdGetModifiedProcedureAction), new MercuryGenericGet((uint)(AddressIdSquid.CbGetModifiedProcedureActionId), nameof(SDTCmdGetModifiedProcedureAction)), new SDTCmdModifyProcedureCommand()) { ResponseTimeout = 10000 });
+            Instrument.CommandDefinitions.Add(new CommandDefinition(InstrumentCommandType.Get, nameof(SDTCmdGetModifiedProcedureAction), new MercuryGenericGet((uint)SdtAddressId.CbGetModifiedProcedureActionId, nameof(SDTCmdGetModifiedProcedureAction)), new SDTCmdModifyProcedureCommand()) { ResponseTimeout = 10000 });
 
             // Set the Ecal command default timeout value in a specific way
             Instrument.CommandDefinitions.Add(new CommandDefinition(InstrumentCommandType.Set, nameof(SDTCmdSetEcalCommand), new SDTCmdSetEcalCommand(), null, UInt32.MaxValue) { ResponseTimeout = 10000 });
@@ -235,7 +235,7 @@ namespace CalroVex.InstrumentMercurySdt.Nodes
 
             if (onCompletion == null)
             {
-                var command = this.Instrument.SendCommand(new MercuryGenericGet((uint)(AddressIdSquid.CbGetModifiedProcedureActionId), nameof(SDTCmdGetModifiedProcedureAction))
+                var command = this.Instrument.SendCommand(new MercuryGenericGet((uint)SdtAddressId.CbGetModifiedProcedureActionId, nameof(SDTCmdGetModifiedProcedureAction))
                 { NotifyCommunicationsFailure = false }
                 );
 
@@ -246,7 +246,7 @@ namespace CalroVex.InstrumentMercurySdt.Nodes
             {
                 System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
-                    var command = this.Instrument.SendCommand(new MercuryGenericGet((uint)(AddressIdSquid.CbGetModifiedProcedureActionId), nameof(SDTCmdGetModifiedProcedureAction))
+                    var command = this.Instrument.SendCommand(new MercuryGenericGet((uint)SdtAddressId.CbGetModifiedProcedureActionId, nameof(SDTCmdGetModifiedProcedureAction))
                     { NotifyCommunicationsFailure = false }
                     );
 
@@ -286,7 +286,7 @@ namespace CalroVex.InstrumentMercurySdt.Nodes
             {
                 System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
-                    var command = this.Instrument.SendCommand(new MercuryGenericGet((uint)(AddressIdSquid.CbGetProcedureActionId), nameof(SDTCmdGetProcedureAction)));
+                    var command = this.Instrument.SendCommand(new MercuryGenericGet((uint)SdtAddressId.CbGetProcedureActionId, nameof(SDTCmdGetProcedureAction)));
 
                     if (command.Result == InstrumentCommandResult.Succeeded)
                     {
@@ -305,7 +305,7 @@ namespace CalroVex.InstrumentMercurySdt.Nodes
             }
             else
             {
-                var command = this.Instrument.SendCommand(new MercuryGenericGet((uint)(AddressIdSquid.CbGetProcedureActionId), nameof(SDTCmdGetProcedureAction)));
+                var command = this.Instrument.SendCommand(new MercuryGenericGet((uint)SdtAddressId.CbGetProcedureActionId, nameof(SDTCmdGetProcedureAction)));
 
                 if (command.Result == InstrumentCommandResult.Succeeded)
                     requestedProcedure = command.Response as IMercuryProcedure;
@@ -347,11 +347,11 @@ namespace CalroVex.InstrumentMercurySdt.Nodes
         public override bool ModifyProcedure(IMercuryProcedure procedure, Action<bool, MercuryDeviceSupport.InstrumentCommand> onCompletion = null)
         {
             var oldid = procedure.Id;
-            procedure.Id = (uint)(AddressIdSquid.CbSetModifiedProcedureActionId);
+            procedure.Id = (uint)SdtAddressId.CbSetModifiedProcedureActionId;
 
             System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
-                procedure.Id = (uint)(AddressIdSquid.CbSetModifiedProcedureActionId);
+                procedure.Id = (uint)SdtAddressId.CbSetModifiedProcedureActionId;
                 var command = this.Instrument.SendCommand(procedure);
                 if (onCompletion != null)
                 {

@@ -8,7 +8,7 @@ namespace CalroVex.InstrumentMercurySdt.Actions.Commands.CORTEX
     /// </summary>
     public class SDTCmdModifyProcedureCommand : SDTCmdSetProcedureAction
     {
-        public SDTCmdModifyProcedureCommand() : base((uint)AddressIdSquid.CbSetModifiedProcedureActionId)
+        public SDTCmdModifyProcedureCommand() : base((uint)SdtAddressId.CbSetModifiedProcedureActionId)
         {
         }
     }
@@ -19,7 +19,7 @@ namespace CalroVex.InstrumentMercurySdt.Actions.Commands.CORTEX
     public class SDTCmdGetModifiedProcedureAction : MercuryGenericGet
     {
         public SDTCmdGetModifiedProcedureAction()
-            : base((uint)AddressIdSquid.CbGetModifiedProcedureActionId, nameof(SDTCmdGetModifiedProcedureAction))
+            : base((uint)SdtAddressId.CbGetModifiedProcedureActionId, nameof(SDTCmdGetModifiedProcedureAction))
         {
         }
     }

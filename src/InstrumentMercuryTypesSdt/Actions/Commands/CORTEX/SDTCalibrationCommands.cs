@@ -8,7 +8,7 @@ namespace CalroVex.InstrumentMercuryTypesSdt.Actions.Commands.CORTEX
     /// </summary>
     public abstract class SDTCmdCalibrationCommand : MercuryCommand
     {
-        protected SDTCmdCalibrationCommand(AddressIdSquid id) : base((uint)id)
+        protected SDTCmdCalibrationCommand(SdtAddressId id) : base((uint)id)
         {
         }
 
@@ -17,224 +17,224 @@ namespace CalroVex.InstrumentMercuryTypesSdt.Actions.Commands.CORTEX
 
     public class SDTCmdGetEcalCommand : SDTCmdCalibrationCommand
     {
-        public SDTCmdGetEcalCommand() : base(AddressIdSquid.CbGetEcalId)
+        public SDTCmdGetEcalCommand() : base(SdtAddressId.CbGetEcalId)
         {
         }
     }
 
     public class SDTCmdGetEcalResponse : SDTCmdCalibrationCommand
     {
-        public SDTCmdGetEcalResponse() : base(AddressIdSquid.CbGetEcalId)
+        public SDTCmdGetEcalResponse() : base(SdtAddressId.CbGetEcalId)
         {
         }
     }
 
     public class SDTCmdSetEcalCommand : SDTCmdCalibrationCommand
     {
-        public SDTCmdSetEcalCommand() : base(AddressIdSquid.CbSetEcalId)
+        public SDTCmdSetEcalCommand() : base(SdtAddressId.CbSetEcalId)
         {
         }
     }
 
     public class SDTCmdGetRoomTempCommand : SDTCmdCalibrationCommand
     {
-        public SDTCmdGetRoomTempCommand() : base(AddressIdSquid.CbGetRoomTempId)
+        public SDTCmdGetRoomTempCommand() : base(SdtAddressId.CbGetRoomTempId)
         {
         }
     }
 
     public class SDTCmdGetRoomTempResponse : SDTCmdCalibrationCommand
     {
-        public SDTCmdGetRoomTempResponse() : base(AddressIdSquid.CbGetRoomTempId)
+        public SDTCmdGetRoomTempResponse() : base(SdtAddressId.CbGetRoomTempId)
         {
         }
     }
 
     public class SDTCmdSetRoomTempCommand : SDTCmdCalibrationCommand
     {
-        public SDTCmdSetRoomTempCommand() : base(AddressIdSquid.CbSetRoomTempId)
+        public SDTCmdSetRoomTempCommand() : base(SdtAddressId.CbSetRoomTempId)
         {
         }
     }
 
     public class SDTCmdGetFurnaceRoomTempCommand : SDTCmdCalibrationCommand
     {
-        public SDTCmdGetFurnaceRoomTempCommand() : base(AddressIdSquid.CbGetFurnaceRoomTempId)
+        public SDTCmdGetFurnaceRoomTempCommand() : base(SdtAddressId.CbGetFurnaceRoomTempId)
         {
         }
     }
 
     public class SDTCmdGetFurnaceRoomTempResponse : SDTCmdCalibrationCommand
     {
-        public SDTCmdGetFurnaceRoomTempResponse() : base(AddressIdSquid.CbGetFurnaceRoomTempId)
+        public SDTCmdGetFurnaceRoomTempResponse() : base(SdtAddressId.CbGetFurnaceRoomTempId)
         {
         }
     }
 
     public class SDTCmdGetWeightCalibrationCommand : SDTCmdCalibrationCommand
     {
-        public SDTCmdGetWeightCalibrationCommand() : base(AddressIdSquid.CbGetWeightCalibrationId)
+        public SDTCmdGetWeightCalibrationCommand() : base(SdtAddressId.CbGetWeightCalibrationId)
         {
         }
     }
 
     public class SDTCmdGetWeightCalibrationResponse : SDTCmdCalibrationCommand
     {
-        public SDTCmdGetWeightCalibrationResponse() : base(AddressIdSquid.CbGetWeightCalibrationId)
+        public SDTCmdGetWeightCalibrationResponse() : base(SdtAddressId.CbGetWeightCalibrationId)
         {
         }
     }
 
     public class SDTCmdSetWeightCalibrationCommand : SDTCmdCalibrationCommand
     {
-        public SDTCmdSetWeightCalibrationCommand() : base(AddressIdSquid.CbSetWeightCalibrationId)
+        public SDTCmdSetWeightCalibrationCommand() : base(SdtAddressId.CbSetWeightCalibrationId)
         {
         }
     }
 
     public class SDTCmdGetHeatFlowCalibrationCommand : SDTCmdCalibrationCommand
     {
-        public SDTCmdGetHeatFlowCalibrationCommand() : base(AddressIdSquid.CbGetHeatFlowCalibrationId)
+        public SDTCmdGetHeatFlowCalibrationCommand() : base(SdtAddressId.CbGetHeatFlowCalibrationId)
         {
         }
     }
 
     public class SDTCmdGetHeatFlowCalibrationResponse : SDTCmdCalibrationCommand
     {
-        public SDTCmdGetHeatFlowCalibrationResponse() : base(AddressIdSquid.CbGetHeatFlowCalibrationId)
+        public SDTCmdGetHeatFlowCalibrationResponse() : base(SdtAddressId.CbGetHeatFlowCalibrationId)
         {
         }
     }
 
     public class SDTCmdSetHeatFlowCalibrationCommand : SDTCmdCalibrationCommand
     {
-        public SDTCmdSetHeatFlowCalibrationCommand() : base(AddressIdSquid.CbSetHeatFlowCalibrationId)
+        public SDTCmdSetHeatFlowCalibrationCommand() : base(SdtAddressId.CbSetHeatFlowCalibrationId)
         {
         }
     }
 
     public class SDTCmdGetDeltaTBaselineCalibrationCommand : SDTCmdCalibrationCommand
     {
-        public SDTCmdGetDeltaTBaselineCalibrationCommand() : base(AddressIdSquid.CbGetDeltaTBaselineCalibrationId)
+        public SDTCmdGetDeltaTBaselineCalibrationCommand() : base(SdtAddressId.CbGetDeltaTBaselineCalibrationId)
         {
         }
     }
 
     public class SDTCmdGetDeltaTBaselineCalibrationResponse : SDTCmdCalibrationCommand
     {
-        public SDTCmdGetDeltaTBaselineCalibrationResponse() : base(AddressIdSquid.CbGetDeltaTBaselineCalibrationId)
+        public SDTCmdGetDeltaTBaselineCalibrationResponse() : base(SdtAddressId.CbGetDeltaTBaselineCalibrationId)
         {
         }
     }
 
     public class SDTCmdSetDeltaTBaselineCalibrationCommand : SDTCmdCalibrationCommand
     {
-        public SDTCmdSetDeltaTBaselineCalibrationCommand() : base(AddressIdSquid.CbSetDeltaTBaselineCalibrationId)
+        public SDTCmdSetDeltaTBaselineCalibrationCommand() : base(SdtAddressId.CbSetDeltaTBaselineCalibrationId)
         {
         }
     }
 
     public class SDTCmdGetTemperatureCalibrationCommand : SDTCmdCalibrationCommand
     {
-        public SDTCmdGetTemperatureCalibrationCommand() : base(AddressIdSquid.CbGetTemperatureCalibrationId)
+        public SDTCmdGetTemperatureCalibrationCommand() : base(SdtAddressId.CbGetTemperatureCalibrationId)
         {
         }
     }
 
     public class SDTCmdGetTemperatureCalibrationResponse : SDTCmdCalibrationCommand
     {
-        public SDTCmdGetTemperatureCalibrationResponse() : base(AddressIdSquid.CbGetTemperatureCalibrationId)
+        public SDTCmdGetTemperatureCalibrationResponse() : base(SdtAddressId.CbGetTemperatureCalibrationId)
         {
         }
     }
 
     public class SDTCmdSetTemperatureCalibrationCommand : SDTCmdCalibrationCommand
     {
-        public SDTCmdSetTemperatureCalibrationCommand() : base(AddressIdSquid.CbSetTemperatureCalibrationId)
+        public SDTCmdSetTemperatureCalibrationCommand() : base(SdtAddressId.CbSetTemperatureCalibrationId)
         {
         }
     }
 
     public class SDTCmdGetKCellCalibrationCommand : SDTCmdCalibrationCommand
     {
-        public SDTCmdGetKCellCalibrationCommand() : base(AddressIdSquid.CbGetKCellCalibrationId)
+        public SDTCmdGetKCellCalibrationCommand() : base(SdtAddressId.CbGetKCellCalibrationId)
         {
         }
     }
 
     public class SDTCmdGetKCellCalibrationResponse : SDTCmdCalibrationCommand
     {
-        public SDTCmdGetKCellCalibrationResponse() : base(AddressIdSquid.CbGetKCellCalibrationId)
+        public SDTCmdGetKCellCalibrationResponse() : base(SdtAddressId.CbGetKCellCalibrationId)
         {
         }
     }
 
     public class SDTCmdSetKCellCalibrationCommand : SDTCmdCalibrationCommand
     {
-        public SDTCmdSetKCellCalibrationCommand() : base(AddressIdSquid.CbSetKCellCalibrationId)
+        public SDTCmdSetKCellCalibrationCommand() : base(SdtAddressId.CbSetKCellCalibrationId)
         {
         }
     }
 
     public class SDTCmdGetRevHeatCapacityCalibrationCommand : SDTCmdCalibrationCommand
     {
-        public SDTCmdGetRevHeatCapacityCalibrationCommand() : base(AddressIdSquid.CbGetRevHeatCapacityCalibrationId)
+        public SDTCmdGetRevHeatCapacityCalibrationCommand() : base(SdtAddressId.CbGetRevHeatCapacityCalibrationId)
         {
         }
     }
 
     public class SDTCmdGetRevHeatCapacityCalibrationResponse : SDTCmdCalibrationCommand
     {
-        public SDTCmdGetRevHeatCapacityCalibrationResponse() : base(AddressIdSquid.CbGetRevHeatCapacityCalibrationId)
+        public SDTCmdGetRevHeatCapacityCalibrationResponse() : base(SdtAddressId.CbGetRevHeatCapacityCalibrationId)
         {
         }
     }
 
     public class SDTCmdSetRevHeatCapacityCalibrationCommand : SDTCmdCalibrationCommand
     {
-        public SDTCmdSetRevHeatCapacityCalibrationCommand() : base(AddressIdSquid.CbSetRevHeatCapacityCalibrationId)
+        public SDTCmdSetRevHeatCapacityCalibrationCommand() : base(SdtAddressId.CbSetRevHeatCapacityCalibrationId)
         {
         }
     }
 
     public class SDTCmdGetDualDeltaTCalibrationCommand : SDTCmdCalibrationCommand
     {
-        public SDTCmdGetDualDeltaTCalibrationCommand() : base(AddressIdSquid.CbGetDualDeltaTCalibrationId)
+        public SDTCmdGetDualDeltaTCalibrationCommand() : base(SdtAddressId.CbGetDualDeltaTCalibrationId)
         {
         }
     }
 
     public class SDTCmdGetDualDeltaTCalibrationResponse : SDTCmdCalibrationCommand
     {
-        public SDTCmdGetDualDeltaTCalibrationResponse() : base(AddressIdSquid.CbGetDualDeltaTCalibrationId)
+        public SDTCmdGetDualDeltaTCalibrationResponse() : base(SdtAddressId.CbGetDualDeltaTCalibrationId)
         {
         }
     }
 
     public class SDTCmdSetDualDeltaTCalibrationCommand : SDTCmdCalibrationCommand
     {
-        public SDTCmdSetDualDeltaTCalibrationCommand() : base(AddressIdSquid.CbSetDualDeltaTCalibrationId)
+        public SDTCmdSetDualDeltaTCalibrationCommand() : base(SdtAddressId.CbSetDualDeltaTCalibrationId)
         {
         }
     }
 
     public class SDTCmdGetDualWeightCalibrationCommand : SDTCmdCalibrationCommand
     {
-        public SDTCmdGetDualWeightCalibrationCommand() : base(AddressIdSquid.CbGetDualWeightCalibrationId)
+        public SDTCmdGetDualWeightCalibrationCommand() : base(SdtAddressId.CbGetDualWeightCalibrationId)
         {
         }
     }
 
     public class SDTCmdGetDualWeightCalibrationResponse : SDTCmdCalibrationCommand
     {
-        public SDTCmdGetDualWeightCalibrationResponse() : base(AddressIdSquid.CbGetDualWeightCalibrationId)
+        public SDTCmdGetDualWeightCalibrationResponse() : base(SdtAddressId.CbGetDualWeightCalibrationId)
         {
         }
     }
 
     public class SDTCmdSetDualWeightCalibrationCommand : SDTCmdCalibrationCommand
     {
-        public SDTCmdSetDualWeightCalibrationCommand() : base(AddressIdSquid.CbSetDualWeightCalibrationId)
+        public SDTCmdSetDualWeightCalibrationCommand() : base(SdtAddressId.CbSetDualWeightCalibrationId)
         {
         }
     }

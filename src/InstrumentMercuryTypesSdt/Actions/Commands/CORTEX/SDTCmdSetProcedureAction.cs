@@ -9,7 +9,7 @@ namespace CalroVex.InstrumentMercuryTypesSdt.Actions.Commands.CORTEX
     /// </summary>
     public class SDTCmdSetProcedureAction : MercuryProcedure
     {
-        public SDTCmdSetProcedureAction() : this((uint)AddressIdSquid.CbSetProcedureActionId)
+        public SDTCmdSetProcedureAction() : this((uint)SdtAddressId.CbSetProcedureActionId)
         {
         }
 
@@ -27,35 +27,35 @@ namespace CalroVex.InstrumentMercuryTypesSdt.Actions.Commands.CORTEX
     /// </summary>
     public class SDTCmdGetProcedureAction : SDTCmdSetProcedureAction
     {
-        public SDTCmdGetProcedureAction() : base((uint)AddressIdSquid.CbGetProcedureActionId)
+        public SDTCmdGetProcedureAction() : base((uint)SdtAddressId.CbGetProcedureActionId)
         {
         }
     }
 
     public class SDTCmdGetInitialWeightCommand : MercuryCommand
     {
-        public SDTCmdGetInitialWeightCommand() : base((uint)AddressIdSquid.CbGetInitialWeightId)
+        public SDTCmdGetInitialWeightCommand() : base((uint)SdtAddressId.CbGetInitialWeightId)
         {
         }
     }
 
     public class SDTCmdGetInitialWeightResponse : MercuryCommand
     {
-        public SDTCmdGetInitialWeightResponse() : base((uint)AddressIdSquid.CbGetInitialWeightId)
+        public SDTCmdGetInitialWeightResponse() : base((uint)SdtAddressId.CbGetInitialWeightId)
         {
         }
     }
 
     public class SDTCmdGetInitialRefWeightCommand : MercuryCommand
     {
-        public SDTCmdGetInitialRefWeightCommand() : base((uint)AddressIdSquid.CbGetInitialRefWeightId)
+        public SDTCmdGetInitialRefWeightCommand() : base((uint)SdtAddressId.CbGetInitialRefWeightId)
         {
         }
     }
 
     public class SDTCmdGetInitialRefWeightResponse : MercuryCommand
     {
-        public SDTCmdGetInitialRefWeightResponse() : base((uint)AddressIdSquid.CbGetInitialRefWeightId)
+        public SDTCmdGetInitialRefWeightResponse() : base((uint)SdtAddressId.CbGetInitialRefWeightId)
         {
         }
     }

@@ -7,14 +7,14 @@ namespace CalroVex.InstrumentMercuryTypesSdt.Actions.Commands.CORTEX
 {
     public class SDTCmdGetExothermDownCommand : MercuryCommand
     {
-        public SDTCmdGetExothermDownCommand() : base((uint)AddressIdSquid.CbGetExothermDownId)
+        public SDTCmdGetExothermDownCommand() : base((uint)SdtAddressId.CbGetExothermDownId)
         {
         }
     }
 
     public class SDTCmdGetExothermDownResponse : MercuryCommand
     {
-        public SDTCmdGetExothermDownResponse() : base((uint)AddressIdSquid.CbGetExothermDownId)
+        public SDTCmdGetExothermDownResponse() : base((uint)SdtAddressId.CbGetExothermDownId)
         {
         }
 
@@ -23,7 +23,7 @@ namespace CalroVex.InstrumentMercuryTypesSdt.Actions.Commands.CORTEX
 
     public class SDTCmdSetExothermDownCommand : MercuryCommand
     {
-        public SDTCmdSetExothermDownCommand() : base((uint)AddressIdSquid.CbSetExothermDownId)
+        public SDTCmdSetExothermDownCommand() : base((uint)SdtAddressId.CbSetExothermDownId)
         {
         }
 
@@ -32,14 +32,14 @@ namespace CalroVex.InstrumentMercuryTypesSdt.Actions.Commands.CORTEX
 
     public class SDTCmdGetThermocoupleTypeCommand : MercuryCommand
     {
-        public SDTCmdGetThermocoupleTypeCommand() : base((uint)AddressIdSquid.CbGetThermocoupleTypeId)
+        public SDTCmdGetThermocoupleTypeCommand() : base((uint)SdtAddressId.CbGetThermocoupleTypeId)
         {
         }
     }
 
     public class SDTCmdGetThermocoupleTypeResponse : MercuryCommand
     {
-        public SDTCmdGetThermocoupleTypeResponse() : base((uint)AddressIdSquid.CbGetThermocoupleTypeId)
+        public SDTCmdGetThermocoupleTypeResponse() : base((uint)SdtAddressId.CbGetThermocoupleTypeId)
         {
         }
 
@@ -48,7 +48,7 @@ namespace CalroVex.InstrumentMercuryTypesSdt.Actions.Commands.CORTEX
 
     public class SDTCmdSetThermocoupleTypeCommand : MercuryCommand
     {
-        public SDTCmdSetThermocoupleTypeCommand() : base((uint)AddressIdSquid.CbSetThermocoupleTypeId)
+        public SDTCmdSetThermocoupleTypeCommand() : base((uint)SdtAddressId.CbSetThermocoupleTypeId)
         {
         }
 
@@ -57,14 +57,14 @@ namespace CalroVex.InstrumentMercuryTypesSdt.Actions.Commands.CORTEX
 
     public class SDTCmdIsHiResEnabledCommand : MercuryCommand
     {
-        public SDTCmdIsHiResEnabledCommand() : base((uint)AddressIdSquid.CbIsHiResEnabledId)
+        public SDTCmdIsHiResEnabledCommand() : base((uint)SdtAddressId.CbIsHiResEnabledId)
         {
         }
     }
 
     public class SDTCmdIsHiResEnabledCommandResponse : MercuryCommand
     {
-        public SDTCmdIsHiResEnabledCommandResponse() : base((uint)AddressIdSquid.CbIsHiResEnabledId)
+        public SDTCmdIsHiResEnabledCommandResponse() : base((uint)SdtAddressId.CbIsHiResEnabledId)
         {
         }
 
@@ -73,14 +73,14 @@ namespace CalroVex.InstrumentMercuryTypesSdt.Actions.Commands.CORTEX
 
     public class SDTCmdGetSampleModeCommand : MercuryCommand
     {
-        public SDTCmdGetSampleModeCommand() : base((uint)AddressIdSquid.CbGetSampleModeId)
+        public SDTCmdGetSampleModeCommand() : base((uint)SdtAddressId.CbGetSampleModeId)
         {
         }
     }
 
     public class SDTCmdGetSampleModeResponse : MercuryCommand
     {
-        public SDTCmdGetSampleModeResponse() : base((uint)AddressIdSquid.CbGetSampleModeId)
+        public SDTCmdGetSampleModeResponse() : base((uint)SdtAddressId.CbGetSampleModeId)
         {
         }
 
@@ -89,7 +89,7 @@ namespace CalroVex.InstrumentMercuryTypesSdt.Actions.Commands.CORTEX
 
     public class SDTCmdSetSampleModeCommand : MercuryCommand
     {
-        public SDTCmdSetSampleModeCommand() : base((uint)AddressIdSquid.CbSetSampleModeId)
+        public SDTCmdSetSampleModeCommand() : base((uint)SdtAddressId.CbSetSampleModeId)
         {
         }
 
@@ -101,14 +101,14 @@ namespace CalroVex.InstrumentMercuryTypesSdt.Actions.Commands.CORTEX
     /// </summary>
     public class SDTCmdGetSoftTempLimits : MercuryCommand
     {
-        public SDTCmdGetSoftTempLimits() : base((uint)AddressIdSquid.CbGetSoftTempLimitsId)
+        public SDTCmdGetSoftTempLimits() : base((uint)SdtAddressId.CbGetSoftTempLimitsId)
         {
         }
     }
 
     public class SDTCmdGetSoftTempLimitsResponse : MercuryCommand
     {
-        public SDTCmdGetSoftTempLimitsResponse() : base((uint)AddressIdSquid.CbGetSoftTempLimitsId)
+        public SDTCmdGetSoftTempLimitsResponse() : base((uint)SdtAddressId.CbGetSoftTempLimitsId)
         {
         }
 
@@ -118,7 +118,7 @@ namespace CalroVex.InstrumentMercuryTypesSdt.Actions.Commands.CORTEX
 
     public class SDTCmdSetSoftTempLimits : MercuryCommand
     {
-        public SDTCmdSetSoftTempLimits() : base((uint)AddressIdSquid.CbSetSoftTempLimitsId)
+        public SDTCmdSetSoftTempLimits() : base((uint)SdtAddressId.CbSetSoftTempLimitsId)
         {
         }
 

@@ -3,7 +3,7 @@ namespace CalroVex.InstrumentMercuryTypesSdt.Actions.Commands.CORTEX
     /// <summary>
     /// Ids of the SDT cortex commands. A calibration's get and set share their low word.
     /// </summary>
-    public enum AddressIdSquid : uint
+    public enum SdtAddressId : uint
     {
         CbGetProcedureActionId = 0x03000001,
         CbGetModifiedProcedureActionId = 0x03000002,
