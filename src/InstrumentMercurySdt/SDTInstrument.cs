@@ -71,12 +71,11 @@ namespace CalroVex.InstrumentMercurySdt
 
         private void Initialize()
         {
-            var x = new SDTInstrumentLimits(this);
-            Limits = x;
+            Limits = new SDTInstrumentLimits(this);
             // Initialize the SDT settings
             Settings = new SDTInstrumentSettings();
 
-            InstrumentItemSegmentFactorySingleton.SegmentFactory = (IInstrumentItemSegmentFactory)this;
+            InstrumentItemSegmentFactorySingleton.SegmentFactory = this;
 
             this.ConnectionStateChanged += state =>
             {
@@ -303,8 +302,8 @@ namespace CalroVex.InstrumentMercurySdt
                     {
                         if (AutoSampler.IsAvailable)
                         {
-                            var small44 = _panTypeList.Any(x => x.PanType == MercuryPanTypesEnum.Platinum40uL);
-                            if (small44)
+                            var hasSmallPans = _panTypeList.Any(x => x.PanType == MercuryPanTypesEnum.Platinum40uL);
+                            if (hasSmallPans)
                             {
                                 //We need to remove it
                                 _panTypeList = new List<MercuryPanType>(_panTypeList);
@@ -318,8 +317,8 @@ namespace CalroVex.InstrumentMercurySdt
                             //If not, add
                             if (!AutoSampler.IsAvailable)
                             {
-                                var small44 = _panTypeList.All(x => x.PanType != MercuryPanTypesEnum.Platinum40uL);
-                                if (small44)
+                                var lacksSmallPans = _panTypeList.All(x => x.PanType != MercuryPanTypesEnum.Platinum40uL);
+                                if (lacksSmallPans)
                                 {
                                     _panTypeList = new List<MercuryPanType>(_panTypeList);
                                     _panTypeList.Insert(

@@ -71,7 +71,7 @@ namespace CalroVex.InstrumentMercurySdt.Nodes
 
         public bool ApplyMfgDefaultsToUserCalibration()
         {
-            AutoSamplerPositionData stored1 = null;
+            AutoSamplerPositionData mfgCalibrationPoints = null;
 
             var results = Instrument.SendCommand(new MercuryAutoSamplerGetStoredCalibrations()
             { 
@@ -81,7 +81,7 @@ namespace CalroVex.InstrumentMercurySdt.Nodes
 
             if (results.Result == InstrumentCommandResult.Success)
             {
-                stored1 = (results.Response as MercuryAutoSamplerGetStoredCalibrationsResponse).CalibrationPoints;
+                mfgCalibrationPoints = (results.Response as MercuryAutoSamplerGetStoredCalibrationsResponse).CalibrationPoints;
             }
             else
             {
@@ -89,7 +89,7 @@ namespace CalroVex.InstrumentMercurySdt.Nodes
                 return false;
             }
 
-            return ApplyCalPointsToUserCalibration(stored1);
+            return ApplyCalPointsToUserCalibration(mfgCalibrationPoints);
 
         }
 

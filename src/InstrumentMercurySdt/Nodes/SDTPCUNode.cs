@@ -26,15 +26,15 @@ namespace CalroVex.InstrumentMercurySdt.Nodes
         {
             // PCU commands
             Instrument.AddCommandDefinition(
-                                            new MercuryGenericAction(50409472u, "GenericAction"), 
+                                            new MercuryGenericAction(0x03013000, "GenericAction"), 
                                             null, 
                                             10000);
             Instrument.AddCommandDefinition(
-                                            new MercuryGenericAction(50409473u, "GenericAction"), 
+                                            new MercuryGenericAction(0x03013001, "GenericAction"), 
                                             null, 
                                             10000);
             Instrument.AddCommandDefinition(
-                                            new MercuryGenericAction(50409474u, "GenericAction"), 
+                                            new MercuryGenericAction(0x03013002, "GenericAction"), 
                                             null, 
                                             10000);
         }
@@ -47,14 +47,14 @@ namespace CalroVex.InstrumentMercurySdt.Nodes
         /// <param name="onCompletion">action to take after the open furnace process completes</param>
         public override void OpenFurnace(Action<bool> onCompletion = null)
         {
-            StartNew(() => Instrument.SendCommand(new MercuryGenericAction(50409472u, "GenericAction")).Result == InstrumentCommandResult.Success, onCompletion);
+            StartNew(() => Instrument.SendCommand(new MercuryGenericAction(0x03013000, "GenericAction")).Result == InstrumentCommandResult.Success, onCompletion);
         }
 
         /// <summary>Sends the CloseFurnace command to the instrument</summary>
         /// <param name="onCompletion">action to take after the close furnace process completes</param>
         public override void CloseFurnace(Action<bool> onCompletion = null)
         {
-            StartNew(() => Instrument.SendCommand(new MercuryGenericAction(50409473u, "GenericAction")).Result == InstrumentCommandResult.Success, onCompletion);
+            StartNew(() => Instrument.SendCommand(new MercuryGenericAction(0x03013001, "GenericAction")).Result == InstrumentCommandResult.Success, onCompletion);
         }
 
         /// <summary>Sends the StopMotion command to the instrument</summary>
@@ -64,7 +64,7 @@ namespace CalroVex.InstrumentMercurySdt.Nodes
             StartNew(
                      () =>
                      Instrument.SendCommand(
-                                            new MercuryGenericAction(50409474u, "GenericAction")).Result
+                                            new MercuryGenericAction(0x03013002, "GenericAction")).Result
                      == InstrumentCommandResult.Success, 
                      onCompletion);
         }

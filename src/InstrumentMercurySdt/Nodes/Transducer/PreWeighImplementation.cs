@@ -91,7 +91,7 @@ namespace CalroVex.InstrumentMercurySdt.Nodes.Transducer
 
             _instrument.Log.Debug("Successfully Sent PreWeigh Pan Selection to instrument: " + selectedPans, false);
 
-            response = _instrument.SendCommand(new MercuryGenericAction(50401323u, "GenericAction"));
+            response = _instrument.SendCommand(new MercuryGenericAction(0x0301102B, "GenericAction"));
 
             if (response.Result != InstrumentCommandResult.Success)
             {
@@ -112,7 +112,7 @@ namespace CalroVex.InstrumentMercurySdt.Nodes.Transducer
         /// </returns>
         public bool StopPreWeigh()
         {
-            var response = _instrument.SendCommand(new MercuryGenericAction(50401324u, "GenericAction"));
+            var response = _instrument.SendCommand(new MercuryGenericAction(0x0301102C, "GenericAction"));
             if (response.Result != InstrumentCommandResult.Success)
             {
                 _instrument.Log.Debug(

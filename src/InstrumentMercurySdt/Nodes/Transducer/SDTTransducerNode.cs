@@ -34,7 +34,7 @@ namespace CalroVex.InstrumentMercurySdt.Nodes.Transducer
 			Instrument.Log.Debug($"Sending Set Pan Type to instrument");
 			if (panNumber > Instrument.MaxPanNumber || panNumber < Instrument.MinPanNumber) return false;
 
-			var item = (TareItems).FirstOrDefault(x => x.TrayLocation == panNumber);
+			var item = TareItems.FirstOrDefault(x => x.TrayLocation == panNumber);
 			if (item == null) return false;
 
 			item.PanType = panType;
@@ -98,7 +98,7 @@ namespace CalroVex.InstrumentMercurySdt.Nodes.Transducer
 		public override void StatusReceived(IMercuryStatus status)
 		{
 			base.StatusReceived(status);
-			switch (((IInstrumentItem)status).Id)
+			switch (status.Id)
 			{
 				case 0x03021003:
 					var tareStatus = status as SDTTransducerTareStatus;
@@ -114,8 +114,8 @@ namespace CalroVex.InstrumentMercurySdt.Nodes.Transducer
 					if (status is SDTTransducerTareStateChangeStatus tareStateChangeStatus)
 					{
 						TareCyclesRemaining = (int)tareStateChangeStatus.TareCyclesRemaining;
-						CurrentSamplePanTaring = (TareItems).FirstOrDefault(pan => pan.TrayLocation == tareStateChangeStatus.SamplePanId);
-						CurrentReferencePanTaring = (TareItems).FirstOrDefault(pan => pan.TrayLocation == tareStateChangeStatus.ReferencePanId);
+						CurrentSamplePanTaring = TareItems.FirstOrDefault(pan => pan.TrayLocation == tareStateChangeStatus.SamplePanId);
+						CurrentReferencePanTaring = TareItems.FirstOrDefault(pan => pan.TrayLocation == tareStateChangeStatus.ReferencePanId);
 						if (tareStateChangeStatus.ReferencePanId == 0 &&
 						    tareStateChangeStatus.SamplePanId == 0 && TareCyclesRemaining == 0)
 						{
@@ -148,8 +148,7 @@ namespace CalroVex.InstrumentMercurySdt.Nodes.Transducer
 
 				if (response.Result == InstrumentCommandResult.Success)
 				{
-					var tareItems = (response.Response as SDTTransducerGetTareStatusResponse).TareStatus.TareItems;
-					TareItems = tareItems;
+					TareItems = (response.Response as SDTTransducerGetTareStatusResponse).TareStatus.TareItems;
 					RaisePropertyChanged(nameof(TareItems));
 				}
 				else
